@@ -63,18 +63,18 @@ public class GameTests {
 
 	[Fact]
 	public void GhostMessagesComeFromTheListWithoutRepeats() {
-		Draw(5, "true");
+		Draw(9, "true");
 		Run(21);
 		List<string> messages = GameObject.Find("DeadSpeak").GetComponent<DeadSpeakScript>().arrayOfStrings;
 		List<string> shown = new List<string>();
 		string last = "";
-		for (int f = 0; f < 700; f++) {
+		for (int f = 0; f < 1100; f++) {
 			Engine.Frame(.1f, KeyCode.None);
 			string text = Label("DeadSpeak").text;
-			if (text != last && messages.Contains(text)) shown.Add(text);
+			if (text != last && text.StartsWith(last) && messages.Contains(text)) shown.Add(text);
 			last = text;
 		}
-		Assert.True(shown.Count >= 7);
+		Assert.True(shown.Count >= 12);
 		Assert.DoesNotContain(messages[0], shown);
 		for (int i = 1; i < shown.Count; i++) Assert.NotEqual(shown[i - 1], shown[i]);
 	}
