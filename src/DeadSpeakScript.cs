@@ -25,7 +25,7 @@ public List<string> arrayOfStrings;
 		arrayOfStrings.Add("Is That A Heartbeat?");
 		arrayOfStrings.TrimExcess();
 		// Used below as the exclusive upper bound of Random.Range.
-		int _totalTexts = arrayOfStrings.Capacity;
+		int _totalTexts = arrayOfStrings.Count;
 		_bigNum = GameObject.Find("BigNumbers");
 		bool _bNa = _bigNum.active;
 		yield return StartCoroutine(TextChange(8, _totalTexts, _bNa, _thisObjectLabel, arrayOfStrings));
