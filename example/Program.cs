@@ -98,7 +98,7 @@ public static class Program {
 		Send("Settings", message, text);
 	}
 
-	static void Send(string name, string message, object value) {
+	public static void Send(string name, string message, object value) {
 		GameObject.Find(name).SendMessage(message, value, SendMessageOptions.RequireReceiver);
 	}
 

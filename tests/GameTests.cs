@@ -11,7 +11,6 @@ public class GameTests {
 
 	static void Run(float seconds) { for (float t = 0; t < seconds; t += .1f) Engine.Frame(.1f, KeyCode.None); }
 	static UILabel Label(string name) { return GameObject.Find(name).GetComponent<UILabel>(); }
-	static void Send(string name, string message, object value) { GameObject.Find(name).SendMessage(message, value, SendMessageOptions.RequireReceiver); }
 
 	static int Shown(string name) {
 		Assert.True(Label(name).alpha > 0);
@@ -31,9 +30,9 @@ public class GameTests {
 		Load("intro");
 		Assert.Contains("TotalNumbers: 5\nHighestNumber: 58\nPowerBall: [x]\n", Program.Screen());
 		Assert.Equal("58 true", PlayerPrefs.GetInt("highestnum") + " " + PlayerPrefs.GetString("powerball"));
-		Send("Settings", "OnTotalNums", "7");
-		Send("Settings", "OnHighestNum", "nine");
-		Send("Settings", "OnCheckPB", null);
+		Program.Send("Settings", "OnTotalNums", "7");
+		Program.Send("Settings", "OnHighestNum", "nine");
+		Program.Send("Settings", "OnCheckPB", null);
 		Load("intro");
 		Assert.Contains("TotalNumbers: 7\nHighestNumber: 0\nPowerBall: [ ]\n", Program.Screen());
 		Engine.Frame(.1f, KeyCode.Escape);
@@ -104,9 +103,9 @@ public class GameTests {
 	public void SoundTogglesOffAndOn() {
 		Load("intro");
 		Assert.Contains("Sound: on", Program.Screen());
-		Send("Sound", "OnSound", null);
+		Program.Send("Sound", "OnSound", null);
 		Assert.Contains("Sound: off", Program.Screen());
-		Send("Sound", "OnSound", null);
+		Program.Send("Sound", "OnSound", null);
 		Assert.Contains("Sound: on", Program.Screen());
 	}
 }
