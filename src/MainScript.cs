@@ -25,6 +25,7 @@ public class MainScript : MonoBehaviour {
 		
 		_totalNumbers = PlayerPrefs.GetInt("totalnums");
 		_maxNumber = PlayerPrefs.GetInt("highestnum");
+		if (_totalNumbers > _maxNumber) _totalNumbers = _maxNumber;
 		string _pBa = PlayerPrefs.GetString("powerball");
 		bool.TryParse(_pBa, out _pBall);
 		
@@ -33,8 +34,7 @@ public class MainScript : MonoBehaviour {
 		// About 20 seconds of séance effect pass before any number is drawn.
 		yield return StartCoroutine(Wait(_dsl, deadspeak));
 			
-		// The retry loop keeps numbers unique, so totalnums must not exceed highestnum or it never
-		// ends.
+		// The retry loop keeps numbers unique; the cap above lets it end.
 		for (int i = 0; i < _totalNumbers; i++) {
 			// The int overload excludes the max, so this gives 1 to _maxNumber inclusive.
 			int randnumb = Random.Range(1, _maxNumber + 1);

@@ -21,7 +21,7 @@ public float delayTime = 4;
 	IEnumerator Shaking(GameObject _shakingObject, Vector3 _xyz, float _shakeTime, float _delayTime) {
 		Debug.Log("ShakeObject: " + _shakingObject + " _xyz: " + _xyz + " ShakeTime: " + _shakeTime + " Delay: " + _delayTime);
 		// Shakes in local space, by up to xyz on each axis.
-		iTween.ShakePosition(_shakingObject, iTween.Hash("position", _xyz, "time", _shakeTime, "islocal", true));
+		iTween.ShakePosition(_shakingObject, iTween.Hash("amount", _xyz, "time", _shakeTime, "islocal", true));
 		yield return new WaitForSeconds(_delayTime);
 	}
 }

@@ -12,11 +12,11 @@ public class iTween : MonoBehaviour {
 		return h;
 	}
 
-	// Moves target by up to args "position" on each axis every frame for args "time" seconds, then puts it back.
+	// Moves target by up to args "amount" on each axis every frame for args "time" seconds, then puts it back.
 	public static void ShakePosition(GameObject target, Hashtable args) {
 		iTween shake = target.GetComponent<iTween>() ?? target.AddComponent<iTween>();
 		shake.home = target.transform.position;
-		shake.amount = (Vector3)args["position"];
+		shake.amount = (Vector3)args["amount"];
 		shake.left = (float)args["time"];
 		shake.enabled = true;
 	}

@@ -54,9 +54,9 @@ public class GameTests {
 		Assert.True(Engine.Frame(.1f, KeyCode.Escape));
 		Assert.NotNull(GameObject.Find("Settings"));
 
-		Draw(3, "false");
+		Draw(12, "false");
 		Run(22);
-		Assert.NotNull(GameObject.Find("SmallNum3"));
+		Assert.NotNull(GameObject.Find("SmallNum9"));
 		Assert.Null(GameObject.Find("zPowerBall"));
 	}
 
