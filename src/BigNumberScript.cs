@@ -22,7 +22,7 @@ public class BigNumberScript : MonoBehaviour {
 		for(int i=0; i < _totalNumbers; i++) {
 			// Reset before each reveal because the previous MoveTween left the label at its tween
 			// target.
-			transform.gameObject.transform.position = startingPos;
+			transform.position = startingPos;
 			// SmallNum1 is the last number drawn in MainScript, so reveals run in reverse draw
 			// order.
 			GameObject _sn = GameObject.Find("SmallNum" + (i+1));
@@ -45,7 +45,7 @@ public class BigNumberScript : MonoBehaviour {
 		bool.TryParse(_pBa, out _pBall);
 					
 		if(_pBall) {
-			transform.gameObject.transform.position = startingPos;
+			transform.position = startingPos;
 			GameObject _sn = GameObject.Find("zPowerBall");
 			UILabel _nl = _sn.GetComponent<UILabel>();
 			// Takes the bonus label's colour so it stands apart from the main numbers.
