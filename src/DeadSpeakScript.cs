@@ -6,7 +6,7 @@ public class DeadSpeakScript : MonoBehaviour {
 
 public List<string> arrayOfStrings;
 
-	int oldText;
+	int oldTextNumber;
 	GameObject _bigNum; //BigNumbers
 
 	/// <summary>
@@ -15,7 +15,7 @@ public List<string> arrayOfStrings;
 	/// </summary>
 	IEnumerator Start() {
 		UILabel _thisObjectLabel = gameObject.GetComponent<UILabel>();
-		oldText = 1;
+		oldTextNumber = 1;
 		arrayOfStrings.Add("Contacting The Dead");
 		arrayOfStrings.Add("Hold Very Still");
 		arrayOfStrings.Add("Do You Hear Whispers?");
@@ -27,8 +27,7 @@ public List<string> arrayOfStrings;
 		// Used below as the exclusive upper bound of Random.Range.
 		int _totalTexts = arrayOfStrings.Count;
 		_bigNum = GameObject.Find("BigNumbers");
-		bool _bNa = _bigNum.active;
-		yield return StartCoroutine(TextChange(8, _totalTexts, _bNa, _thisObjectLabel, arrayOfStrings));
+		yield return StartCoroutine(TextChange(8, _totalTexts, _bigNum.active, _thisObjectLabel, arrayOfStrings));
 		
 		_thisObjectLabel.text = "Goodluck!";
 	}
@@ -39,13 +38,13 @@ public List<string> arrayOfStrings;
 		while(_bigNumbers){
 			yield return new WaitForSeconds(delay);
 			// Picks an index from 1 to range-1 and never repeats the previous pick. Starting
-			// oldText at 1 keeps index 1 from being shown first.
+			// oldTextNumber at 1 keeps index 1 from being shown first.
 			int textNumber = Random.Range(1, range);
-			while(textNumber == oldText) {
+			while(textNumber == oldTextNumber) {
 				textNumber = Random.Range(1, range);
 			}
 			string newText = stringArray[textNumber];
-			oldText = textNumber;
+			oldTextNumber = textNumber;
 		
 			_thisObjectLabel.text = newText;
 			
