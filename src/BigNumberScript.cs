@@ -41,8 +41,8 @@ public class BigNumberScript : MonoBehaviour {
 		
 		_uilabel.alpha = 0;
 					
-		string _pBa = PlayerPrefs.GetString("powerball");
-		bool.TryParse(_pBa, out _pBall);
+		string _pBallText = PlayerPrefs.GetString("powerball");
+		bool.TryParse(_pBallText, out _pBall);
 					
 		if(_pBall) {
 			transform.position = startingPos;

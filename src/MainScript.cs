@@ -26,8 +26,8 @@ public class MainScript : MonoBehaviour {
 		_totalNumbers = PlayerPrefs.GetInt("totalnums");
 		_maxNumber = PlayerPrefs.GetInt("highestnum");
 		if (_totalNumbers > _maxNumber) _totalNumbers = _maxNumber;
-		string _pBa = PlayerPrefs.GetString("powerball");
-		bool.TryParse(_pBa, out _pBall);
+		string _pBallText = PlayerPrefs.GetString("powerball");
+		bool.TryParse(_pBallText, out _pBall);
 		
 		UILabel _dsl = deadspeak.GetComponent<UILabel>();
 		

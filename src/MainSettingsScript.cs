@@ -10,7 +10,7 @@ public class MainSettingsScript : MonoBehaviour {
 	public GameObject highestNumberLabel;
     public UICheckbox powerballBox;
 	
-	string pBa;
+	string pBallText;
 	
 	void Start () {
 			AdMobUnityPlugin.HideAds(); //just in case
@@ -26,8 +26,8 @@ public class MainSettingsScript : MonoBehaviour {
 			highestNumber = PlayerPrefs.GetInt("highestnum");
 			UILabel highestLabel = highestNumberLabel.GetComponent<UILabel>();
 			highestLabel.text = highestNumber.ToString();	
-			pBa = PlayerPrefs.GetString("powerball"); 
-			bool.TryParse(pBa, out pBall);  
+			pBallText = PlayerPrefs.GetString("powerball"); 
+			bool.TryParse(pBallText, out pBall);  
 			powerballBox.isChecked = pBall;
 		} else {
 			// First run defaults to 5 numbers out of 58, with a bonus ball.
